@@ -1,0 +1,138 @@
+/*
+ * Static publish-subscribe hub that keeps, per event tag, a list of distinct handlers and calls
+ * them in registration order when an event with that tag is dispatched. An add or remove made
+ * while a dispatch runs is queued and applied when the dispatch ends, so the list being walked
+ * does not change under it. All three methods share one lock, which a handler on the same thread
+ * can re-enter.
+ */
+using System.Collections.Generic;
+
+public class LGameEventDispatcher
+{
+    static Dictionary<string, List<OnEvent>> events = new Dictionary<string, List<OnEvent>>();
+
+    static List<KeyValuePair<string, OnEvent>> cacheRemove = new List<KeyValuePair<string, OnEvent>>();
+
+    static List<KeyValuePair<string, OnEvent>> cacheadd = new List<KeyValuePair<string, OnEvent>>();
+
+    static bool isDispatching = false;
+    static object lockObj = new object();
+
+    public static void dispatcherEvent(object sender, LGameEvent evt)
+    {
+        lock (lockObj)
+        {
+            if (evt == null)
+            {
+                return;
+            }
+
+            isDispatching = true;
+            if (events.ContainsKey(evt._TAG))
+            {
+                List<OnEvent> tempEvents = events[evt._TAG];
+
+                // The count is taken first, so handlers added directly during the walk are not
+                // called this time. The bound check stops early if a nested dispatch has already
+                // applied queued removals and shortened the list.
+                int handlerLen = tempEvents.Count;
+                for (int k = 0; k < handlerLen; k++)
+                {
+                    if (k >= tempEvents.Count)
+                    {
+                        break;
+                    }
+
+                    OnEvent onevent = tempEvents[k];
+                    if (onevent != null)
+                    {
+                        onevent(sender, evt);
+                    }
+                }
+            }
+
+            // Queued adds run before queued removes, so a handler both added and removed for a tag
+            // during one dispatch ends up removed.
+            if (cacheadd.Count > 0)
+            {
+                foreach (var v in cacheadd)
+                {
+                    var tempv = v;
+                    if (!events.ContainsKey(tempv.Key))
+                    {
+                        events[tempv.Key] = new List<OnEvent>();
+                    }
+
+                    if (!events[tempv.Key].Contains(tempv.Value))
+                    {
+                        events[tempv.Key].Add(tempv.Value);
+                    }
+                }
+
+                cacheadd.Clear();
+            }
+
+            if (cacheRemove.Count > 0)
+            {
+                foreach (var v in cacheRemove)
+                {
+                    var tempv = v;
+                    if (events.ContainsKey(tempv.Key))
+                        events[tempv.Key].Remove(tempv.Value);
+                }
+
+                cacheRemove.Clear();
+            }
+
+            isDispatching = false;
+        }
+    }
+
+    public static void addListener(string tag, OnEvent evt)
+    {
+        lock (lockObj)
+        {
+            if (isDispatching)
+            {
+                cacheadd.Add(new KeyValuePair<string, OnEvent>(tag, evt));
+            }
+            else
+            {
+                if (events.ContainsKey(tag) == false)
+                {
+                    events.Add(tag, new List<OnEvent>());
+                }
+
+                // The same delegate is registered only once per tag; a second add is ignored.
+                if (events[tag].Contains(evt) == false)
+                {
+                    events[tag].Add(evt);
+                }
+            }
+        }
+    }
+
+    public static void removeListener(string tag, OnEvent evt)
+    {
+        lock (lockObj)
+        {
+            if (isDispatching)
+            {
+                cacheRemove.Add(new KeyValuePair<string, OnEvent>(tag, evt));
+            }
+            else
+            {
+                if (events.ContainsKey(tag))
+                {
+                    if (events[tag].Contains(evt))
+                    {
+                        // Removes one matching delegate; removing one that is not registered does
+                        // nothing.
+                        events[tag].Remove(evt);
+
+                    }
+                }
+            }
+        }
+    }
+}
