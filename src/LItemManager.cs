@@ -147,6 +147,7 @@ public class LItemManager
         item.Save();
         mItemCountChangeEvent.itemId = itemId;
         mItemCountChangeEvent.nums = nums;
+        mItemCountChangeEvent.isConsume = nums < 0;
         mItemCountChangeEvent.mLogData = logData;
         LGameEventDispatcher.dispatcherEvent(null, mItemCountChangeEvent);
 		return true;

@@ -80,6 +80,9 @@ public static class LRank
 		
 		int hs = int.Parse (LMD5Code.Decode (LPlayerUtils.GetString ("highestDistance", LMD5Code.Encode ("0"))));
 		LLog.d ("SaveDistance: highestDistance:" + hs + " new Distance:" + dis);
+		if (dis > MaxDistance) {
+			MaxDistance = dis;
+		}
 		if (dis > hs) {
 			LLog.d ("New Record: " + dis);
 			LPlayerUtils.Save ("highestDistance", LMD5Code.Encode (dis.ToString ()));
@@ -88,9 +91,6 @@ public static class LRank
 			return true;
 		} else {
 			
-			if (dis > MaxDistance) {
-				MaxDistance = dis;
-			}
 			return false;
 		}
 	}

@@ -4,6 +4,7 @@
  * and reach the caller synchronously through its callback. The exceptions are package lists and
  * nickname updates, which are handed to TestHelper and LServerTest.
  */
+using GARVEMEX;
 using UCommonModule;
 using UnityEngine;
 using System.Collections;
@@ -146,7 +147,7 @@ namespace GARVEMEX_JOY
         }
 
 
-        IEnumerator TestOnPC(string url, Dictionary<string, string> extParam, System.Action<string> callback)
+        internal IEnumerator TestOnPC(string url, Dictionary<string, string> extParam, System.Action<string> callback)
         {
             var form = GetBasicForm();
             // Extra parameters are appended after the basic fields; a key that repeats a basic

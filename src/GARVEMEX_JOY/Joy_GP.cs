@@ -48,5 +48,10 @@ namespace GARVEMEX_JOY
 		{
             return GMGSDK.GMGSDK.user.getNeverReadMailNum();
 		}
+
+		internal override void GetGameRank(Action<string> callBack)
+		{
+            GMGSDK.GMGSDK.user.getGameRank(callBack);
+		}
 	}
 }

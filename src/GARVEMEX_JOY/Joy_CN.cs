@@ -1,0 +1,6 @@
+namespace GARVEMEX_JOY
+{
+	internal class Joy_CN : Joy_GP
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace GARVEMEX_LOG
+{
+	internal class Log_CN : Log_GP
+	{
+	}
+}
