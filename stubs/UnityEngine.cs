@@ -27,8 +27,6 @@ namespace UnityEngine
         {
             if (obj is GameObject go)
                 GameObject.live.Remove(go);
-            else if (obj is MonoBehaviour behaviour)
-                behaviour.gameObject.components.Remove(behaviour);
         }
     }
 
