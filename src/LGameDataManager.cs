@@ -40,10 +40,8 @@ public class LGameDataManager
     public static void addListener(int dataId, OnEvent evt)
     {
         LGameEventDispatcher.addListener("LGameDataChanedEvent", evt);
-        if (!listenerDataChanged.Contains(dataId))
-        {
-            listenerDataChanged.Add(dataId);
-        }
+        // 每个监听记一次，最后一个监听移除后才不再派发该数据的变化
+        listenerDataChanged.Add(dataId);
     }
 
     /// <summary>
@@ -137,7 +135,7 @@ public class LGameDataManager
     {
         if (listenerDataChanged.Contains(dataId))
         {
-            mDataChangedEvt.dataId = dataId;
+            mDataChangedEvt = new LGameDataChanedEvent(dataId);
             LGameEventDispatcher.dispatcherEvent(null, mDataChangedEvt);
         }
 

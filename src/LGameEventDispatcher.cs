@@ -1,8 +1,8 @@
 /*
  * Static publish-subscribe hub that keeps, per event tag, a list of distinct handlers and calls
  * them in registration order when an event with that tag is dispatched. An add or remove made
- * while a dispatch runs is queued and applied when the dispatch ends, so the list being walked
- * does not change under it. All three methods share one lock, which a handler on the same thread
+ * while a dispatch runs is queued and applied when the outermost dispatch ends, so no list being
+ * walked changes under it. All three methods share one lock, which a handler on the same thread
  * can re-enter.
  */
 using System.Collections.Generic;
@@ -27,64 +27,74 @@ public class LGameEventDispatcher
                 return;
             }
 
+            // Only the outermost dispatch applies the queue, also when a handler throws, so a nested
+            // dispatch does not change the list that an outer one is still walking.
+            bool outermost = !isDispatching;
             isDispatching = true;
-            if (events.ContainsKey(evt._TAG))
+            try
             {
-                List<OnEvent> tempEvents = events[evt._TAG];
-
-                // The count is taken first, so handlers added directly during the walk are not
-                // called this time. The bound check stops early if a nested dispatch has already
-                // applied queued removals and shortened the list.
-                int handlerLen = tempEvents.Count;
-                for (int k = 0; k < handlerLen; k++)
+                if (events.ContainsKey(evt._TAG))
                 {
-                    if (k >= tempEvents.Count)
-                    {
-                        break;
-                    }
+                    List<OnEvent> tempEvents = events[evt._TAG];
 
-                    OnEvent onevent = tempEvents[k];
-                    if (onevent != null)
+                    // The count is taken first, so a handler added during the walk is not called
+                    // this time; adds and removes made during it wait until the outermost one ends.
+                    int handlerLen = tempEvents.Count;
+                    for (int k = 0; k < handlerLen; k++)
                     {
-                        onevent(sender, evt);
+                        if (k >= tempEvents.Count)
+                        {
+                            break;
+                        }
+
+                        OnEvent onevent = tempEvents[k];
+                        if (onevent != null)
+                        {
+                            onevent(sender, evt);
+                        }
                     }
                 }
             }
-
-            // Queued adds run before queued removes, so a handler both added and removed for a tag
-            // during one dispatch ends up removed.
-            if (cacheadd.Count > 0)
+            finally
             {
-                foreach (var v in cacheadd)
+                if (outermost)
                 {
-                    var tempv = v;
-                    if (!events.ContainsKey(tempv.Key))
+                    // Queued adds run before queued removes, so a handler both added and removed for
+                    // a tag during one dispatch ends up removed.
+                    if (cacheadd.Count > 0)
                     {
-                        events[tempv.Key] = new List<OnEvent>();
+                        foreach (var v in cacheadd)
+                        {
+                            var tempv = v;
+                            if (!events.ContainsKey(tempv.Key))
+                            {
+                                events[tempv.Key] = new List<OnEvent>();
+                            }
+
+                            if (!events[tempv.Key].Contains(tempv.Value))
+                            {
+                                events[tempv.Key].Add(tempv.Value);
+                            }
+                        }
+
+                        cacheadd.Clear();
                     }
 
-                    if (!events[tempv.Key].Contains(tempv.Value))
+                    if (cacheRemove.Count > 0)
                     {
-                        events[tempv.Key].Add(tempv.Value);
+                        foreach (var v in cacheRemove)
+                        {
+                            var tempv = v;
+                            if (events.ContainsKey(tempv.Key))
+                                events[tempv.Key].Remove(tempv.Value);
+                        }
+
+                        cacheRemove.Clear();
                     }
+
+                    isDispatching = false;
                 }
-
-                cacheadd.Clear();
             }
-
-            if (cacheRemove.Count > 0)
-            {
-                foreach (var v in cacheRemove)
-                {
-                    var tempv = v;
-                    if (events.ContainsKey(tempv.Key))
-                        events[tempv.Key].Remove(tempv.Value);
-                }
-
-                cacheRemove.Clear();
-            }
-
-            isDispatching = false;
         }
     }
 

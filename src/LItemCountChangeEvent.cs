@@ -22,6 +22,6 @@ public class LItemCountChangeEvent : LGameEvent
     {
         this.itemId = itemId;
         this.nums = nums;
-        this.isConsume = nums < 0;
+        this.isConsume = isConsume;
     }
 }

@@ -145,9 +145,7 @@ public class LItemManager
 
         item.Count += nums;
         item.Save();
-        mItemCountChangeEvent.itemId = itemId;
-        mItemCountChangeEvent.nums = nums;
-        mItemCountChangeEvent.isConsume = nums < 0;
+        mItemCountChangeEvent = new LItemCountChangeEvent(itemId, nums, nums < 0);
         mItemCountChangeEvent.mLogData = logData;
         LGameEventDispatcher.dispatcherEvent(null, mItemCountChangeEvent);
 		return true;
@@ -165,7 +163,7 @@ public class LItemManager
         item.Level += upgradeLevel;
         item.Save();
 
-        mItemUpgradeEvent.itemId = itemId;
+        mItemUpgradeEvent = new LItemUpgradeEvent(itemId);
         LGameEventDispatcher.dispatcherEvent(null, mItemUpgradeEvent);
     }
 

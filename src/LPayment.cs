@@ -37,13 +37,13 @@ public class LPayment
     {
         get
         {
-            if (LPlayerUtils.GetInt("todayPayDay", -1) != DateTime.Now.Day)
+            if (LPlayerUtils.GetString("todayPayDay", "") != DateTime.Now.ToString("yyyyMMdd"))
                 return 0f;
             return LPlayerUtils.GetFloat("todayPay", 0f);
         }
         private set
         {
-            LPlayerUtils.Save("todayPayDay", DateTime.Now.Day);
+            LPlayerUtils.Save("todayPayDay", DateTime.Now.ToString("yyyyMMdd"));
             LPlayerUtils.Save("todayPay", value);
         }
     }

@@ -13,8 +13,8 @@ public static class LRank
 	private static void Read ()
 	{
 		
-		if (LPlayerUtils.GetInt ("highestScoreDay", -1) != DateTime.Now.Day) {
-			LPlayerUtils.Save ("highestScoreDay", DateTime.Now.Day);
+		if (LPlayerUtils.GetString ("highestScoreDay", "") != DateTime.Now.ToString ("yyyyMMdd")) {
+			LPlayerUtils.Save ("highestScoreDay", DateTime.Now.ToString ("yyyyMMdd"));
 			LPlayerUtils.Save ("highestScore", LMD5Code.Encode ("0"));
 			LPlayerUtils.Save ("highestDistance", LMD5Code.Encode ("0"));
 			
@@ -38,7 +38,7 @@ public static class LRank
 		}
 		if (score > hs) {
 			LLog.d ("New Record: " + score);
-			LPlayerUtils.Save ("highestScoreDay", DateTime.Now.Day);
+			LPlayerUtils.Save ("highestScoreDay", DateTime.Now.ToString ("yyyyMMdd"));
 			LPlayerUtils.Save ("highestScore", LMD5Code.Encode (score.ToString ()));
 			highestScore = score;
 			

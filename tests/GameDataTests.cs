@@ -7,7 +7,17 @@ public class GameDataTests
     public void GameDataHoldsValuesAndTellsListeners()
     {
         var changed = new List<int>();
+        var told = new List<int>();
         OnEvent handler = (sender, evt) => changed.Add(((LGameDataChanedEvent) evt).dataId);
+        // Told of 5, it sets 8, which is watched too: the listener after it is still told of 5.
+        OnEvent setter = (sender, evt) =>
+        {
+            told.Add(((LGameDataChanedEvent) evt).dataId);
+            if (((LGameDataChanedEvent) evt).dataId == 5)
+                LGameDataManager.setVal(8, 1);
+        };
+        LGameDataManager.addListener(5, setter);
+        LGameDataManager.addListener(8, setter);
         LGameDataManager.addListener(5, handler);
         LGameDataManager.setVal(5, 3);
         LGameDataManager.addVal(5, 2);
@@ -16,8 +26,11 @@ public class GameDataTests
         LGameDataManager.setVal(7, "seven");
         LGameDataManager.removeListener(5, handler);
         LGameDataManager.setVal(5, 9);
+        LGameDataManager.removeListener(5, setter);
+        LGameDataManager.removeListener(8, setter);
 
-        Assert.Equal(new[] { 5, 5 }, changed);
+        Assert.Equal(new[] { 8, 5, 8, 5 }, changed);
+        Assert.Equal(new[] { 5, 8, 5, 8, 5, 8 }, told);
         Assert.Equal(9, LGameDataManager.getVali(5));
         Assert.Equal(2.5f, LGameDataManager.getValf(6));
         Assert.Equal("seven", LGameDataManager.getValstr(7));
@@ -74,6 +87,19 @@ public class GameDataTests
         LGameEventDispatcher.dispatcherEvent(this, new LGameEvent("nested"));
         LGameEventDispatcher.dispatcherEvent(this, new LGameEvent("nested"));
         LGameEventDispatcher.removeListener("nested", late);
-        Assert.Equal(new[] { "once", "late" }, calls);
+
+        // One that dispatches another event, then removes itself, leaves the walk it is in whole.
+        OnEvent last = (sender, evt) => calls.Add("last");
+        OnEvent first = null;
+        first = (sender, evt) =>
+        {
+            LGameEventDispatcher.dispatcherEvent(this, new LGameEvent("inner"));
+            LGameEventDispatcher.removeListener("outer", first);
+        };
+        LGameEventDispatcher.addListener("outer", first);
+        LGameEventDispatcher.addListener("outer", last);
+        LGameEventDispatcher.dispatcherEvent(this, new LGameEvent("outer"));
+        LGameEventDispatcher.removeListener("outer", last);
+        Assert.Equal(new[] { "once", "late", "last" }, calls);
     }
 }

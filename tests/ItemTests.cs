@@ -12,6 +12,16 @@ public class ItemTests
         OnEvent handler = (sender, evt) => events.Add(evt is LItemCountChangeEvent change
             ? change.itemId + ":" + change.nums + ":" + change.isConsume
             : "upgrade:" + ((LItemUpgradeEvent) evt).itemId);
+        // Changes coins when item 101 changes: the handler after it is still told of item 101.
+        OnEvent reward = (sender, evt) =>
+        {
+            if (evt is LItemCountChangeEvent change && change.itemId == 101)
+                items.AddItem(Constants.COIN, 1);
+            if (evt is LItemUpgradeEvent upgrade && upgrade.itemId == 101)
+                items.UpgradeItem(Constants.COIN, 0);
+        };
+        LGameEventDispatcher.addListener(LItemCountChangeEvent.EVENT_TAG, reward);
+        LGameEventDispatcher.addListener(LItemUpgradeEvent.EVENT_TAG, reward);
         LGameEventDispatcher.addListener(LItemCountChangeEvent.EVENT_TAG, handler);
         LGameEventDispatcher.addListener(LItemUpgradeEvent.EVENT_TAG, handler);
         items.SynchronizeItem(101, 1, 1);
@@ -21,8 +31,11 @@ public class ItemTests
         items.UpgradeItemTo(101, 5);
         LGameEventDispatcher.removeListener(LItemCountChangeEvent.EVENT_TAG, handler);
         LGameEventDispatcher.removeListener(LItemUpgradeEvent.EVENT_TAG, handler);
+        LGameEventDispatcher.removeListener(LItemCountChangeEvent.EVENT_TAG, reward);
+        LGameEventDispatcher.removeListener(LItemUpgradeEvent.EVENT_TAG, reward);
 
-        Assert.Equal(new[] { "101:3:False", "101:-2:True", "upgrade:101", "upgrade:101" }, events);
+        Assert.Equal(new[] { "2:1:False", "101:3:False", "2:1:False", "101:-2:True",
+            "upgrade:2", "upgrade:101", "upgrade:2", "upgrade:101" }, events);
         Assert.Equal(2, items.GetItem(101).Count);
         Assert.Equal(5, LPlayerUtils.GetInt("item_level_101", -1));
         Assert.Equal(items.GetItem(101), Assert.Single(items.getItemsByTag("prop")));

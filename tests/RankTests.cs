@@ -35,7 +35,7 @@ public class RankTests
     public void RecordOfAnotherDayIsResetAndABoardWithoutMeSubmitsTheRecord()
     {
         Module.Start();
-        LPlayerUtils.Save("highestScoreDay", DateTime.Now.Day % 28 + 1);
+        LPlayerUtils.Save("highestScoreDay", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         LPlayerUtils.Save("highestScore", LMD5Code.Encode("70"));
         LRank.Initialize();
         Assert.Equal(0, LRank.highestScore);

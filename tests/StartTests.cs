@@ -66,7 +66,7 @@ public class StartTests
         Assert.Equal("金币", LItemManager.Instance.GetItem(Constants.COIN).name);
         Assert.Equal(6f, LPaymentConfigManager.GetCharge(2).money);
         Assert.Null(LPaymentConfigManager.GetCharge(99));
-        Assert.Equal(DateTime.Now.Day, LPlayerUtils.GetInt("highestScoreDay", -1));
+        Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), LPlayerUtils.GetString("highestScoreDay", ""));
         Assert.NotNull(aldenia.mLogSender);
         Assert.NotNull(LJavaInterface.self);
         Assert.False(string.IsNullOrEmpty(aldenia.packageListData));
