@@ -39,7 +39,7 @@ public class LGameDataManager
     /// <param name="evt"></param>
     public static void addListener(int dataId, OnEvent evt)
     {
-        LGameEventDispatcher.addListener("LGameDataChanedEvent", evt);
+        LGameEventDispatcher.addListener(LGameDataChanedEvent.EVENT_TAG, evt);
         // 每个监听记一次，最后一个监听移除后才不再派发该数据的变化
         listenerDataChanged.Add(dataId);
     }
@@ -51,7 +51,7 @@ public class LGameDataManager
     /// <param name="evt"></param>
     public static void removeListener(int dataId, OnEvent evt)
     {
-        LGameEventDispatcher.removeListener("LGameDataChanedEvent", evt);
+        LGameEventDispatcher.removeListener(LGameDataChanedEvent.EVENT_TAG, evt);
         listenerDataChanged.Remove(dataId);
     }
 

@@ -113,7 +113,7 @@ public class LItemManager
 	/// <returns></returns>
 	public bool UseItem(int itemId, int num, LogData logData)
 	{
-        if (itemId == 2 || itemId == 1)
+        if (itemId == Constants.COIN || itemId == Constants.DIAMOND)
         {
             if (logData == null)
             {

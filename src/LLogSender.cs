@@ -8,7 +8,7 @@ public class LLogSender
     {
         Debug.Log ("LogSender Initialize");
         LPayment.Instance.OnPayEvent += OnPayResult;
-        LGameEventDispatcher.addListener ("LItemCountChangeEvent", OnItemCountChanged);
+        LGameEventDispatcher.addListener (LItemCountChangeEvent.EVENT_TAG, OnItemCountChanged);
         GARVEMEXControl.getLog ().doInitLog ();
         Debug.Log ("LogSender Initialize end");
     }
@@ -94,7 +94,7 @@ public class LLogSender
         int level = LAldenia.Instance.mInf == null ? -1 : LAldenia.Instance.mInf.GetGameLevel(true);
 		int levelRemain = LAldenia.Instance.mInf == null ? -1 : LAldenia.Instance.mInf.GetGameLevel(false);
 
-        GARVEMEXControl.getLog().sendConsumeLog(data.type == 1, GetData(data), costItemId, data.forItemId, levelRemain, costCoinOrDiamondCount, data.pageName, level);
+        GARVEMEXControl.getLog().sendConsumeLog(data.type == (int) LPayReason.购买物品, GetData(data), costItemId, data.forItemId, levelRemain, costCoinOrDiamondCount, data.pageName, level);
 
         //设置其他信息
         GARVEMEXControl.getLog().CallMethod("setConsumeHeroId", GetData(data));
@@ -295,7 +295,7 @@ public class LLogSender
     void OnItemCountChanged(object sender, LGameEvent evt)
     {
         LItemCountChangeEvent e = (LItemCountChangeEvent)evt;
-        if (e.itemId == 2 || e.itemId == 1)
+        if (e.itemId == Constants.COIN || e.itemId == Constants.DIAMOND)
         {
             if (e.nums < 0)
             {
@@ -305,7 +305,7 @@ public class LLogSender
     }
     void OnItemCountChangeEvt(int itemId, int changeNum, LogData data)
     {
-        if (itemId == 2 || itemId == 1)
+        if (itemId == Constants.COIN || itemId == Constants.DIAMOND)
         {
             if (changeNum < 0)
             {

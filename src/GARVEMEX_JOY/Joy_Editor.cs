@@ -31,11 +31,11 @@ namespace GARVEMEX_JOY
 
             if (logType == 3)
             {
-                account.userType = 1;
+                account.userType = SDKAccount.USER_GUEST;
             }
             else
             {
-                account.userType = 2;
+                account.userType = SDKAccount.USER_ACCOUNT;
             }
 
             callback?.Invoke(account);

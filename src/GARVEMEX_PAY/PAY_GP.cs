@@ -14,7 +14,7 @@ namespace GARVEMEX_PAY
             LogData mLogData = LPayment.Instance.mCurLogData;
             if (mLogData == null)
                 mLogData = LogData.Get(LPayReason.购买物品, -1, -1, -1);
-            GMGSDK.GMGSDK.DoCharge(_chargeIndex, mLogData.type == 1, mLogData.forItemId, mLogData.pageName, (bool buyResult) =>
+            GMGSDK.GMGSDK.DoCharge(_chargeIndex, mLogData.type == (int) LPayReason.购买物品, mLogData.forItemId, mLogData.pageName, (bool buyResult) =>
             {
                 string result = (buyResult ? 1 : 0) + "";
                 LJavaInterface.self.handleResult(result);
