@@ -12,7 +12,7 @@ internal class InternalHelper
         var name = System.DateTime.Now.Ticks + "";
         var go = new GameObject(tag + "_Result_Callback_" + name);
         GARVEMEX_StringCallback sc = go.AddComponent<GARVEMEX_StringCallback>();
-        sc.callback = result => { callback(result); };
+        sc.callback = callback;
 
         return sc.name;
     }

@@ -65,15 +65,14 @@ public class LGameEventDispatcher
                     {
                         foreach (var v in cacheadd)
                         {
-                            var tempv = v;
-                            if (!events.ContainsKey(tempv.Key))
+                            if (!events.ContainsKey(v.Key))
                             {
-                                events[tempv.Key] = new List<OnEvent>();
+                                events[v.Key] = new List<OnEvent>();
                             }
 
-                            if (!events[tempv.Key].Contains(tempv.Value))
+                            if (!events[v.Key].Contains(v.Value))
                             {
-                                events[tempv.Key].Add(tempv.Value);
+                                events[v.Key].Add(v.Value);
                             }
                         }
 
@@ -84,9 +83,8 @@ public class LGameEventDispatcher
                     {
                         foreach (var v in cacheRemove)
                         {
-                            var tempv = v;
-                            if (events.ContainsKey(tempv.Key))
-                                events[tempv.Key].Remove(tempv.Value);
+                            if (events.ContainsKey(v.Key))
+                                events[v.Key].Remove(v.Value);
                         }
 
                         cacheRemove.Clear();

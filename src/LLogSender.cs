@@ -86,7 +86,6 @@ public class LLogSender
             LLog.e("调用消费 " + costCoinOrDiamondCount + "个" + LItemManager.Instance.GetItem(costItemId).name + " 的日志数据不规范，请检查输出LOG");
             if (data == null) data = LogData.Get(LPayReason.Undefine,-1,-1,-1);
         }
-        int costType = 2;
         //消费类日志3个字段，10个动态字段
         //初始化资源ID
         InitLog(LLogType.消费日志);
@@ -189,8 +188,7 @@ public class LLogSender
     {
         if (data == null)
             return "-1_-1";
-        string value = data.type + "_" + data.forItemId;
-        return value;
+        return data.type + "_" + data.forItemId;
     }
 
     /**********************************************************************/

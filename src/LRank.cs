@@ -164,7 +164,6 @@ public static class LRank
 				
 			if (allrank.Count > 0) {
 				
-				int[] ar = new int[8];
 				mData.rankUsers = new List<LRankUser> ();
 				
 				try {
@@ -198,7 +197,6 @@ public static class LRank
 		int day = time / (60 * 60 * 24);
 		int hour = (time - day * 60 * 60 * 24) / (60 * 60);
 		int minute = time % (60 * 60) / 60;
-		int secconds = time % 60;
 		string str = "";
 		if (day > 0 || hour > 0 || minute > 0) {
 			str = "" + day + "天" + hour + "时" + minute + "分";

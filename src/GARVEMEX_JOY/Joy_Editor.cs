@@ -97,8 +97,7 @@ namespace GARVEMEX_JOY
         /// </summary>
         internal override void OpenWebPage(string data, string linkType, string lindData)
         {
-            string topUrl;
-            topUrl = "http://games.example:8100/bear/index.php?m=Top";
+            string topUrl = "http://games.example:8100/bear/index.php?m=Top";
             topUrl += "&appid=" + LAldenia.Instance.appId;
             topUrl += "&uid=100000001";
             topUrl += "&channel_id=" + getChannelID();
@@ -154,12 +153,9 @@ namespace GARVEMEX_JOY
             // field is sent twice rather than replacing it.
             if (extParam != null)
             {
-                using (var it = extParam.Keys.GetEnumerator())
+                foreach (var key in extParam.Keys)
                 {
-                    while (it.MoveNext())
-                    {
-                        form.AddField(it.Current, extParam[it.Current]);
-                    }
+                    form.AddField(key, extParam[key]);
                 }
             }
 

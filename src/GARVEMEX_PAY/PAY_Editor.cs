@@ -32,8 +32,6 @@ namespace GARVEMEX_PAY
             return "help-pc";
         }
 
-        static Action<bool> callback;
-
         internal override void StartLargePayment(int chargeId, string channel)
         {
             LTestPayConfirm.Show("是否确认购买大额计费点:" + chargeId, result =>

@@ -8,7 +8,6 @@ namespace GARVEMEX_PAY
 		internal override void doInitPay()
 		{
 		}
-        private static Action<bool> ao = null;
         internal override void startPayment(int _chargeIndex)
         {
             LogData mLogData = LPayment.Instance.mCurLogData;
