@@ -44,7 +44,7 @@ public class LAldenia : MonoBehaviour
 
     void Start()
     {
-        LItemManager.Instance.Intialize();
+        LItemManager.Instance.Initialize();
         LRank.Initialize();
         mLogSender = new LLogSender();
         mLogSender.Initialize();

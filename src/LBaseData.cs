@@ -22,14 +22,14 @@ public class LBaseData
         return GARVEMEXControl.getServerData().GetBoolParam(key, defaultVal);
     }
 
-    public static int GetServerParamI(string key, int deaultVal)
+    public static int GetServerParamI(string key, int defaultVal)
     {
-        return GARVEMEXControl.getServerData().GetIntParam(key, deaultVal);
+        return GARVEMEXControl.getServerData().GetIntParam(key, defaultVal);
     }
 
-    public static float GetServerParamF(string key, float deaultVal)
+    public static float GetServerParamF(string key, float defaultVal)
     {
-        return GARVEMEXControl.getServerData().GetFloatParam(key, deaultVal);
+        return GARVEMEXControl.getServerData().GetFloatParam(key, defaultVal);
     }
 
     public static string GetServerParamS(string key, string defaultVal)

@@ -28,7 +28,7 @@ public class LItemManager
     {
     }
 
-    internal void Intialize()
+    internal void Initialize()
     {
         LoadConfig();
     }

@@ -42,29 +42,29 @@ public class LLogSender
     /// <summary>
     /// 开始游戏,玩家死亡调用接口上报日志   发送死亡日志
     /// </summary>
-    public void sendPlayLog(bool isWin, int revieveCount, float distance, float score,int gameTimeSeconds, int coinCollection)
+    public void sendPlayLog(bool isWin, int reviveCount, float distance, float score,int gameTimeSeconds, int coinCollection)
     {
-        sendPlayLog(isWin?1:0, revieveCount, distance, score, gameTimeSeconds, coinCollection);
+        sendPlayLog(isWin?1:0, reviveCount, distance, score, gameTimeSeconds, coinCollection);
     }
 
     /// <summary>
     /// 开始游戏,玩家死亡调用接口上报日志   发送死亡日志
     /// </summary>
-    private void sendPlayLog(int code, int revieveCount, float distance, float score,int gameTimeSeconds, int coinCollection)
+    private void sendPlayLog(int code, int reviveCount, float distance, float score,int gameTimeSeconds, int coinCollection)
 	{
         if (!LAldenia.Instance.IsHaveInternet) return;
         //初始化日志资源ID
         InitLog(LLogType.死亡日志);
 
         int level = LAldenia.Instance.mInf== null ?-1: LAldenia.Instance.mInf.GetGameLevel(false);
-		GARVEMEXControl.getLog().sendPlayLog(code, revieveCount, (int)distance, level, (int)score, gameTimeSeconds, coinCollection);
+		GARVEMEXControl.getLog().sendPlayLog(code, reviveCount, (int)distance, level, (int)score, gameTimeSeconds, coinCollection);
 
         //设置基本信息
         GARVEMEXControl.getLog().CallMethod("setDeathScore", (int)score);
         GARVEMEXControl.getLog().CallMethod("setDeathDistance", (int)distance);
         GARVEMEXControl.getLog().CallMethod("setDeathRoadName", level);
         //设置日志
-        GARVEMEXControl.getLog().CallMethod("setDeathRevieveCount", revieveCount);
+        GARVEMEXControl.getLog().CallMethod("setDeathRevieveCount", reviveCount);
         GARVEMEXControl.getLog().CallMethod("setDeathCoinCollection", coinCollection);
         GARVEMEXControl.getLog().CallMethod("setDeathGameTime", gameTimeSeconds);
         GARVEMEXControl.getLog().CallMethod("setDeathResult", code);

@@ -41,10 +41,10 @@ namespace GMGSDK
 
         public static void SendStartGameLog() { Print("SendStartGameLog"); }
 
-        public static void SendGameOverLog(bool isWin, int revieveCount, int distance, int score, int gameTimeSeconds,
+        public static void SendGameOverLog(bool isWin, int reviveCount, int distance, int score, int gameTimeSeconds,
             int coinCollection)
         {
-            Print("SendGameOverLog", isWin, revieveCount, distance, score, gameTimeSeconds, coinCollection);
+            Print("SendGameOverLog", isWin, reviveCount, distance, score, gameTimeSeconds, coinCollection);
         }
 
         public static void SendConsumeLog(bool isBuyItem, int costCount, int costItemId, int forItemId, int pageName)

@@ -37,7 +37,7 @@ namespace GARVEMEX_JOY
 
         internal abstract void GetCDKeyData(string cdKey, Action<string> callback);
 
-        internal virtual void OpenWebPage(string data, string linkType, string lindData)
+        internal virtual void OpenWebPage(string data, string linkType, string linkData)
         {
             Application.OpenURL(data);
         }

@@ -95,7 +95,7 @@ namespace GARVEMEX_JOY
         /// Opens the player page in the system browser with the app id, a fixed uid and the channel
         /// id appended as query parameters.
         /// </summary>
-        internal override void OpenWebPage(string data, string linkType, string lindData)
+        internal override void OpenWebPage(string data, string linkType, string linkData)
         {
             string topUrl = "http://games.example:8100/bear/index.php?m=Top";
             topUrl += "&appid=" + LAldenia.Instance.appId;

@@ -24,7 +24,7 @@ namespace GARVEMEX_LOG
         {
         }
 
-        internal virtual void sendPlayLog(int code, int revieveCount, int distance, int level, int score,
+        internal virtual void sendPlayLog(int code, int reviveCount, int distance, int level, int score,
             int gameTimeSeconds, int coinCollection)
         {
         }

@@ -18,7 +18,7 @@ namespace GARVEMEX_LOG
 			
 		}
 
-		internal override void sendPlayLog(int code, int revieveCount, int distance, int level, int score,
+		internal override void sendPlayLog(int code, int reviveCount, int distance, int level, int score,
 			int gameTimeSeconds, int coinCollection)
 		{
 			
@@ -28,7 +28,7 @@ namespace GARVEMEX_LOG
 			}
 			else
 			{
-                GMGSDK.GMGSDK.SendGameOverLog(code > 0, revieveCount, distance, score, gameTimeSeconds, coinCollection);
+                GMGSDK.GMGSDK.SendGameOverLog(code > 0, reviveCount, distance, score, gameTimeSeconds, coinCollection);
 			}
 		}
 

@@ -7,9 +7,9 @@ namespace GARVEMEX_SERVERDATA
     {
         bool GetBoolParam(string key, bool defaultVal);
 
-        int GetIntParam(string key, int deaultVal);
+        int GetIntParam(string key, int defaultVal);
 
-        float GetFloatParam(string key, float deaultVal);
+        float GetFloatParam(string key, float defaultVal);
 
         string GetStringParam(string key, string defaultVal);
     }

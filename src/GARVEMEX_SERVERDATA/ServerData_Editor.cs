@@ -28,7 +28,7 @@ namespace GARVEMEX_SERVERDATA
             return defaultVal;
         }
 
-        public int GetIntParam(string key, int deaultVal)
+        public int GetIntParam(string key, int defaultVal)
         {
             var val = "";
             if (LBaseData.serverDynamicData.ContainsKey(key))
@@ -39,13 +39,13 @@ namespace GARVEMEX_SERVERDATA
             var v = -1;
             if (int.TryParse(val, out v))
             {
-                deaultVal = v;
+                defaultVal = v;
             }
 
-            return deaultVal;
+            return defaultVal;
         }
 
-        public float GetFloatParam(string key, float deaultVal)
+        public float GetFloatParam(string key, float defaultVal)
         {
             var val = "";
             if (LBaseData.serverDynamicData.ContainsKey(key))
@@ -56,10 +56,10 @@ namespace GARVEMEX_SERVERDATA
             float v = -1;
             if (float.TryParse(val, out v))
             {
-                deaultVal = v;
+                defaultVal = v;
             }
 
-            return deaultVal;
+            return defaultVal;
         }
 
         public string GetStringParam(string key, string defaultVal)

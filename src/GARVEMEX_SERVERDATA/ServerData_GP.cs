@@ -9,14 +9,14 @@ namespace GARVEMEX_SERVERDATA
             return GMGSDK.GMGSDK.GetServerParamB(key, defaultVal);
         }
 
-        public int GetIntParam(string key, int deaultVal)
+        public int GetIntParam(string key, int defaultVal)
         {
-            return GMGSDK.GMGSDK.GetServerParamI(key, deaultVal);
+            return GMGSDK.GMGSDK.GetServerParamI(key, defaultVal);
         }
 
-        public float GetFloatParam(string key, float deaultVal)
+        public float GetFloatParam(string key, float defaultVal)
         {
-            return GMGSDK.GMGSDK.GetServerParamF(key, deaultVal);
+            return GMGSDK.GMGSDK.GetServerParamF(key, defaultVal);
         }
 
         public string GetStringParam(string key, string defaultVal)
