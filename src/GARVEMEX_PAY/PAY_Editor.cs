@@ -2,7 +2,6 @@
  * Editor fake of the payment service that reports results straight to LJavaInterface.self, which
  * must already exist.
  */
-using System;
 using UCommonModule;
 using GARVEMEX_PAY;
 using UnityEngine;
